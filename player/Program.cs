@@ -27,8 +27,10 @@ public static class Program
         Engine.quit = false;
         Engine.scene = -1;
         Engine.Load(Engine.Find(scene));
+        if (Engine.scene < 0) return;
+        Engine.Frame();
         Engine.Flush();
-        if (Engine.scene >= 0) Show();
+        Show();
     }
 
     public static void Run(string line)
@@ -68,7 +70,10 @@ public static class Program
         Engine.Flush();
         if (Engine.scene != scene) { Show(); return; }
         var after = Screen();
-        foreach (var l in before.Except(after)) Console.WriteLine("- " + l.path + l.text);
+        var gone = before.Except(after).ToList();
+        // What went with its parent is not listed again.
+        foreach (var l in gone.Where(l => !gone.Any(p => l.path.StartsWith(p.path + p.text.Split(' ')[0] + "/"))))
+            Console.WriteLine("- " + l.path + l.text);
         foreach (var l in after.Except(before)) Console.WriteLine("+ " + l.path + l.text);
     }
 
@@ -107,7 +112,7 @@ public static class Program
     // The active objects, each with its depth, its parents' path and what it shows.
     static List<(int depth, string path, string text)> Screen()
     {
-        var lines = new List<(int, string, string)> { (0, "", $"time scale {Time.timeScale}, steering {Steering}") };
+        var lines = new List<(int, string, string)> { (0, "", $"time scale {Time.timeScale}, volume {AudioListener.volume}, steering {Steering}") };
         void Add(GameObject g, string path, int depth)
         {
             if (!g.activeInHierarchy) return;

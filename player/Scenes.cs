@@ -11,7 +11,7 @@ public static class Scenes
     {
         if (Engine.scenes.Count > 0) return;
         Engine.scenes.Add(("Splash", Splash));
-        Engine.scenes.Add(("Menu", null));
+        Engine.scenes.Add(("Menu", Menu));
         Engine.scenes.Add(("Level", null));
         Engine.scenes.Add(("Garage", null));
         Engine.scenes.Add(("GamePlay", null));
@@ -58,5 +58,46 @@ public static class Scenes
         loading.sl = Obj("LoadingBar", splash).AddComponent<Slider>();
         loading.sl.maxValue = 100;
         loading.mytex = Txt(splash, "Percent");
+    }
+
+    // Scene 1: the car-robot game's menu.
+    static void Menu()
+    {
+        var canvas = Obj("Menu");
+        var c = canvas.AddComponent<Controller>();
+        Sound(canvas);
+        c.clickButton = Clip("click", 0.2f);
+        GameObject Panel(string name) => Obj(name, canvas, active: false);
+        c.menus = new[] { Obj("MainPanel", canvas), Panel("ModePanel"), Panel("LevelSelect"), Panel("LoadingPanel"), Panel("RatePrompt") };
+        c.AskToRate = c.menus[4];
+        c.askToQuit = Panel("QuitPrompt");
+        Button Press(int panel, string name, string arg = null) => Btn(panel < 5 ? c.menus[panel] : c.askToQuit, name, () => c.onButtonPress(arg ?? name));
+        foreach (var name in new[] { "Play", "quit", "Rate", "More" }) Press(0, name);
+        Press(0, "RemoveAds", "Remove Ads");
+        Press(0, "RateDialogue", "Rate Dialogue");
+        c.soundButton = Press(0, "Sound").gameObject;
+        c.muteButton = Press(0, "Mute").gameObject;
+        foreach (var name in new[] { "freeMode", "challengesMode", "Back" }) Press(1, name);
+        Press(2, "Level0", "0");
+        c.buttons = new Button[10];
+        for (int i = 0; i < 10; i++)
+        {
+            c.buttons[i] = Press(2, "Level" + (i + 1), "" + (i + 1));
+            c.buttons[i].interactable = false;
+        }
+        Press(2, "Back");
+        Press(4, "now");
+        Press(4, "later");
+        Press(5, "yes");
+        Press(5, "no");
+        var music = Obj("Music");
+        music.AddComponent<SoundController>();
+        Sound(music, Clip("menuMusic", 60));
+        var car = Obj("ShowcaseCar");
+        var showcase = Obj("Showcase");
+        showcase.transform.position = new Vector3(5, 0, 0);
+        var turn = showcase.AddComponent<rotatearound>();
+        turn.sphereObject = car;
+        turn.speed = 30;
     }
 }

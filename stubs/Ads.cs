@@ -13,16 +13,13 @@ namespace admob
         public override string ToString() => name;
     }
 
-    public static class AdPosition
-    {
-        public const int TOP_CENTER = 1, MIDDLE_LEFT = 3;
-    }
+    public enum AdPosition { TOP_CENTER, MIDDLE_LEFT }
 
     public class Admob
     {
         static readonly Admob instance = new Admob();
         public static Admob Instance() => instance;
-        public void showBannerRelative(AdSize size, int position, int marginY, string instanceName) => Engine.Log($"ad: Admob banner {size} at {position} ({instanceName})");
+        public void showBannerRelative(AdSize size, AdPosition position, int marginY, string instanceName) => Engine.Log($"ad: Admob banner {size} at {position} ({instanceName})");
         public void removeBanner(string instanceName) => Engine.Log($"ad: Admob remove banner ({instanceName})");
         public bool isInterstitialReady() => false;
         public void showInterstitial() => Engine.Log("ad: Admob show interstitial (none ready)");

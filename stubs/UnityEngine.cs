@@ -246,18 +246,19 @@ namespace UnityEngine
             frame++;
             time += 0.02 * Time.timeScale;
             realTime += 0.02;
-            input?.Invoke();
             for (var b = Live().FirstOrDefault(x => !x.started); b != null; b = Live().FirstOrDefault(x => !x.started))
             {
                 b.started = true;
                 Send(b, "Start");
             }
+            try { input?.Invoke(); }
+            catch (Exception e) { Log($"{e.GetType().Name}: {e.Message}"); }
             contacts.RemoveAll(c => !Touchable(c.a) || !Touchable(c.b));
             foreach (var c in contacts.ToArray()) Touch(c.a, c.b, "OnTriggerStay");
             foreach (var b in Live()) if (b.started) Send(b, "Update");
             foreach (var r in routines.ToArray())
             {
-                if (!r.owner || r.due > time + 1e-9 || r.frame == frame || !routines.Remove(r)) continue;
+                if (!r.owner || r.due > time + 1e-5 || r.frame == frame || !routines.Remove(r)) continue;
                 if (r.method != null) Send(r.owner, r.method);
                 else Step(r);
             }

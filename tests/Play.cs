@@ -8,10 +8,11 @@ using Xunit;
 
 public static class Play
 {
-    // Starts a scene afresh: saved values and the time scale are reset first. Returns the printed output.
-    public static string Start(string scene)
+    // Starts a scene afresh: saved values are reset to those given, and the time scale to 1. Returns the printed output.
+    public static string Start(string scene, params (string key, int value)[] prefs)
     {
         PlayerPrefs.DeleteAll();
+        foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
         Time.timeScale = 1;
         return Capture(() => Program.Start(scene));
     }

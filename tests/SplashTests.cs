@@ -11,8 +11,8 @@ public class SplashTests
         Play.Do("wait 1");
         Assert.InRange(Play.Get<Slider>("LoadingBar").value, 19, 20);
         Assert.Matches("^(19|20)%$", Play.Get<Text>("Percent").text);
-        Play.Do("wait 1.9");
+        Play.Do("wait 1.95");
         Assert.Equal(0, Engine.scene);
-        Assert.Contains("scene 1", Play.Do("wait 0.2"));
+        Assert.Contains("scene 1", Play.Do("wait 0.05"));
     }
 }
