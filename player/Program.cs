@@ -67,12 +67,19 @@ public static class Program
             Console.WriteLine(Help);
             return;
         }
+        if (Engine.scene != scene)
+        {
+            // A new scene is seen after its first frame.
+            Engine.Frame();
+            Engine.Flush();
+            Show();
+            return;
+        }
         Engine.Flush();
-        if (Engine.scene != scene) { Show(); return; }
         var after = Screen();
-        var gone = before.Except(after).ToList();
+        var shown = after.Select(l => l.path + l.text.Split(' ')[0]).ToHashSet();
         // What went with its parent is not listed again.
-        foreach (var l in gone.Where(l => !gone.Any(p => l.path.StartsWith(p.path + p.text.Split(' ')[0] + "/"))))
+        foreach (var l in before.Except(after).Where(l => l.path == "" || shown.Contains(l.path.TrimEnd('/'))))
             Console.WriteLine("- " + l.path + l.text);
         foreach (var l in after.Except(before)) Console.WriteLine("+ " + l.path + l.text);
     }

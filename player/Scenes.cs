@@ -12,7 +12,7 @@ public static class Scenes
         if (Engine.scenes.Count > 0) return;
         Engine.scenes.Add(("Splash", Splash));
         Engine.scenes.Add(("Menu", Menu));
-        Engine.scenes.Add(("Level", null));
+        Engine.scenes.Add(("Level", Level));
         Engine.scenes.Add(("Garage", null));
         Engine.scenes.Add(("GamePlay", null));
     }
@@ -99,5 +99,139 @@ public static class Scenes
         var turn = showcase.AddComponent<rotatearound>();
         turn.sphereObject = car;
         turn.speed = 30;
+    }
+
+    static GameObject At(GameObject g, float x, float y, float z)
+    {
+        g.transform.position = new Vector3(x, y, z);
+        return g;
+    }
+
+    static GameObject Solid(string name, string tag = "Untagged", GameObject parent = null)
+    {
+        var g = Obj(name, parent, tag);
+        g.AddComponent<Collider>();
+        return g;
+    }
+
+    // Scene 2: a level of the car-robot game.
+    static void Level()
+    {
+        var spawner = Obj("Spawner").AddComponent<Spawner>();
+        var ui = Obj("LevelUI");
+        var lc = ui.AddComponent<LEvelController>();
+        Sound(ui);
+        lc.clickButton = Clip("click", 0.2f);
+        GameObject Panel(string name, bool active = false) => Obj(name, ui, active: active);
+        void Buttons(GameObject panel, params string[] names) { foreach (var n in names) Btn(panel, n, () => lc.ButtonClick(n)); }
+        var gc = Obj("GameController").AddComponent<GameController>();
+        gc.lvlCompleteText = Txt(ui, "LevelCleared", "Level cleared!").gameObject;
+        gc.lvlCompleteText.SetActive(false);
+        Buttons(gc.lvlComplete = Panel("LevelComplete"), "next", "reply", "menu");
+        Buttons(gc.rateUsDailog = lc.rateUsDailog = Panel("RateUs"), "yes", "no");
+        gc.clearSound = Panel("ClearSound");
+        Sound(gc.clearSound, Clip("levelClear", 2));
+        Buttons(lc.pauseMenu = Panel("PauseMenu"), "resume", "reply", "menu");
+        lc.loadingObj = Panel("Loading");
+        Buttons(lc.popUp = Panel("Popup"), "cancel");
+        var wrecked = Txt(lc.popUp, "Wrecked");
+        var remaining = Txt(lc.popUp, "Remaining");
+        Buttons(lc.objective = Panel("Objective"), "cancelObjective");
+        gc.UIControlls = new[] { Panel("CarControls", true), lc.robotCanvas = Panel("RobotControls") };
+        Buttons(gc.UIControlls[0], "pause", "controls", "tilt", "LftRightBtns");
+        Buttons(lc.robotCanvas, "pause");
+        foreach (var controls in gc.UIControlls) Btn(controls, "switch", () => gc.ButtonClicked("switch"));
+        var effect = gc.particlePrefeb = Obj("SwitchEffect", active: false);
+        var rings = new[] { Obj("Rings", active: false), Obj("Rings2", active: false) };
+
+        lc.Cam_Object = Obj("CarCamera");
+        lc.Cam_Object.AddComponent<RCC_Camera>();
+        lc.Cam_Object.AddComponent<Rigidbody>();
+        gc.TS_Spawner = Obj("ChaseCamera", active: false);
+        var follow = gc.TS_Spawner.AddComponent<TS_Spawner_Follow>();
+        follow.rotationDamping = 3;
+        follow.heightDamping = 2;
+        gc.cameras = new[] { lc.Cam_Object, gc.TS_Spawner };
+
+        var robot = Solid("Robot", "Robot");
+        robot.AddComponent<Rigidbody>();
+        Sound(robot, Clip("robotImpact")).playOnAwake = false;
+        var hit = robot.AddComponent<RobotHitControl>();
+        hit.kick = Solid("Kick", parent: robot);
+        hit.kick.GetComponent<Collider>().enabled = false;
+        hit.bodyMesh = Obj("RobotBody", robot);
+        hit.bodyMesh.AddComponent<Renderer>();
+        hit.robotTextures = new Texture[4];
+        for (int i = 0; i < 4; i++) hit.robotTextures[i] = new Texture { name = "robotSkin" + i };
+        hit.clickButton = Clip("landing");
+        var moves = robot.AddComponent<RobotAnimController>();
+        moves.anim = robot.AddComponent<Animator>();
+        foreach (var move in new[] { "punch", "kick", "jumpattack" }) Btn(lc.robotCanvas, move, () => moves.buttonClicked(move));
+        var jump = Btn(lc.robotCanvas, "Jump", null).gameObject.AddComponent<UnityStandardAssets.CrossPlatformInput.ButtonHandler>();
+        jump.GetComponent<Button>().onDown = jump.SetDownState;
+        jump.GetComponent<Button>().onUp = jump.SetUpState;
+        jump.Name = "Jump";
+        jump.timer = 0.5f;
+        jump.ringParticles = rings[0];
+        jump.ringParticles1 = rings[1];
+        Obj("RingPoint", robot, "ringParticle");
+        Obj("SwitchPoint", robot, "particlePos");
+        gc.robots = new[] { robot };
+
+        gc.cars = spawner.vehicle = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            var car = spawner.vehicle[i] = Solid("car" + i, "Player");
+            car.AddComponent<Rigidbody>();
+            car.AddComponent<Renderer>();
+            var checkpoints = car.AddComponent<Cylender>();
+            checkpoints.lvlCompleteText = gc.lvlCompleteText;
+            checkpoints.lvlComplete = gc.lvlComplete;
+            Obj("SwitchPoint", car, "particlePos");
+        }
+        spawner.level = new GameObject[11];
+        lc.objectives = new GameObject[11];
+        int[] toWreck = { 1, 1, 1, 2, 2, 2, 3, 3, 3, 4, 4 };
+        for (int l = 0; l < 11; l++)
+        {
+            var level = spawner.level[l] = Obj("level" + l);
+            var cube = level.AddComponent<CubeScript>();
+            cube.CarToDestroy = toWreck;
+            cube.popUp = lc.popUp;
+            cube.destroyedCar = wrecked;
+            cube.remainingCar = remaining;
+            cube.cylinders = new GameObject[2 + l % 2];
+            At(Obj("Start", level, "startPosition"), 100 * l, 0, 0);
+            for (int k = 0; k < cube.cylinders.Length; k++)
+            {
+                cube.cylinders[k] = At(Solid("checkpoint" + (k + 1), "cylender", level), 100 * l, 0, 50 * (k + 1));
+                cube.cylinders[k].AddComponent<rotatearound>().isCylender = true;
+            }
+            lc.objectives[l] = Txt(lc.objective, "Objective" + l, $"Level {l}: pass {cube.cylinders.Length} checkpoints and wreck {toWreck[l]} cars").gameObject;
+        }
+        spawner.freeModePoz = new[] { At(Obj("FreeStart0"), 0, 0, -50), At(Obj("FreeStart1"), 300, 0, -50), At(Obj("FreeStart2"), 600, 0, -50) };
+
+        var wreck = new Texture { name = "wreckedTaxi" };
+        for (int i = 0; i < 3; i++)
+        {
+            var taxi = At(Solid("taxi" + i), 20 * i, 0, 30);
+            taxi.AddComponent<Rigidbody>();
+            taxi.AddComponent<TSSimpleCar>();
+            taxi.AddComponent<TSAntiRollBar>();
+            taxi.AddComponent<AI_CarHitController>().taxiTexture = wreck;
+            Obj("TaxiBody", Obj("TaxiFrame", Obj("TaxiModel", taxi))).AddComponent<Renderer>();
+            Obj("Fire", taxi, active: false);
+        }
+        At(Obj("DestroyPos", tag: "destroyPos"), 0, -100, 0);
+        Solid("HitZone", "hitCollider");
+        Solid("Ground", "ground");
+        Solid("Wall", "ColliderTag");
+        Obj("Arrow").AddComponent<ArrowPointing>();
+        var music = Obj("Music");
+        music.AddComponent<SoundController>();
+        Sound(music, Clip("levelMusic", 60));
+        Obj("Blast").AddComponent<ParticlesCollision>();
+        Solid("Trailer").AddComponent<rotatearound>().isTrailer = true;
+        Solid("Finish", "Finish");
     }
 }

@@ -15,6 +15,7 @@ public class CubeScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		AppController.counter = 0; 
+		AppController.destroyCarCount = 0;
 		// The checkpoint count is static so Cylender can compare the shared counter against it.
 		index = cylinders.Length;
 		foreach (GameObject i in cylinders) {

@@ -167,21 +167,18 @@ namespace UnityEngine
         internal static readonly List<Object> doomed = new List<Object>();
         internal static readonly List<Routine> routines = new List<Routine>();
         static readonly List<(GameObject a, GameObject b)> contacts = new List<(GameObject, GameObject)>();
-        static string last;
-        static int repeats;
+        static readonly Dictionary<string, int> repeats = new Dictionary<string, int>();
 
-        // Repeated lines are collapsed, as the editor's console does.
+        // Each line shows once a command, with its repeats counted at the end, as the editor's console collapses them.
         public static void Log(string line)
         {
-            if (line == last) { repeats++; return; }
-            Flush();
-            Console.WriteLine(last = line);
+            if (repeats.TryGetValue(line, out int n)) repeats[line] = n + 1;
+            else { repeats[line] = 0; Console.WriteLine(line); }
         }
         public static void Flush()
         {
-            if (repeats > 0) Console.WriteLine($"  (the line above {repeats} more times)");
-            repeats = 0;
-            last = null;
+            foreach (var r in repeats.Where(r => r.Value > 0)) Console.WriteLine($"  ({r.Key}: {r.Value} more times)");
+            repeats.Clear();
         }
 
         public static int Find(string name) => int.TryParse(name, out int i) ? i : scenes.FindIndex(s => s.name == name);
@@ -375,6 +372,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        public bool playOnAwake = true;
         double end = -1;
 
         public bool isPlaying => isActiveAndEnabled && end > Engine.realTime;
@@ -386,8 +384,8 @@ namespace UnityEngine
         }
         public void Stop() => end = -1;
         public void PlayOneShot(AudioClip c) { if (c != null) Engine.Log("sound " + c.name); }
-        // A source that has a clip plays it when it comes on, as play-on-awake sources do.
-        internal override void Activated() { if (enabled) Play(); }
+        // A play-on-awake source that has a clip plays it when it comes on.
+        internal override void Activated() { if (enabled && playOnAwake) Play(); }
     }
 
     public static class AudioListener

@@ -28,7 +28,8 @@ public static class Play
         return o.ToString();
     }
 
-    public static GameObject Obj(string name) => Engine.objects.Find(g => g.name == name);
+    // The active object of that name, else an inactive one.
+    public static GameObject Obj(string name) => Engine.objects.Find(g => g.name == name && g.activeInHierarchy) ?? Engine.objects.Find(g => g.name == name);
     public static bool Shown(string name) => Obj(name) is GameObject g && g.activeInHierarchy;
     public static T Get<T>(string name) => Obj(name).GetComponent<T>();
 }
