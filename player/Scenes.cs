@@ -13,8 +13,8 @@ public static class Scenes
         Engine.scenes.Add(("Splash", Splash));
         Engine.scenes.Add(("Menu", Menu));
         Engine.scenes.Add(("Level", Level));
-        Engine.scenes.Add(("Garage", null));
-        Engine.scenes.Add(("GamePlay", null));
+        Engine.scenes.Add(("Garage", Garage));
+        Engine.scenes.Add(("GamePlay", GamePlay));
     }
 
     static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged", bool active = true)
@@ -233,5 +233,94 @@ public static class Scenes
         Obj("Blast").AddComponent<ParticlesCollision>();
         Solid("Trailer").AddComponent<rotatearound>().isTrailer = true;
         Solid("Finish", "Finish");
+    }
+
+    // Scene 3: the parking game's garage, where the camera moves between views.
+    static void Garage()
+    {
+        var views = new[] { Obj("MainView").transform, At(Obj("LevelView"), 0, 2, 20).transform };
+        views[1].rotation = Quaternion.Euler(0, 90, 0);
+        var menu = Obj("MenuCamera").AddComponent<MainMenuButtonHandler>();
+        menu.currentPos = views[0];
+        menu.LevelPostion = views[1];
+        var levels = Obj("LevelMenu").AddComponent<MeneLevelHandler>();
+        levels.loading = Obj("Loading", active: false);
+        var main = Obj("MainButtons");
+        Btn(main, "Levels", () => menu.MenuButtonHandler(views[1]));
+        Btn(main, "Quit", menu.QuitBtn);
+        var select = Obj("LevelButtons");
+        Btn(select, "Back", () => menu.MenuButtonHandler(views[0]));
+        menu.images = new GameObject[17];
+        for (int i = 0; i < 17; i++)
+        {
+            int level = i + 1;
+            var button = Btn(select, "Level" + level, () => levels.Levels(level)).gameObject;
+            menu.images[i] = Obj("Lock" + level, button);
+            menu.images[i].AddComponent<Image>();
+        }
+    }
+
+    static GameObject Panel(GameObject parent, string name, params (string name, Action click)[] buttons)
+    {
+        var panel = Obj(name, parent, active: false);
+        foreach (var (button, click) in buttons) Btn(panel, button, click);
+        return panel;
+    }
+
+    // Scene 4: a timed level of the parking game.
+    static void GamePlay()
+    {
+        var ui = Obj("HUD");
+        var lh = Obj("LevelHandler").AddComponent<LevelHandler>();
+        Sound(lh.gameObject, enabled: false);
+        lh.GamePlaySpeek = new[] { Clip("hurryUp", 2), Clip("timeUp", 2) };
+        lh.timerText = Txt(ui, "Timer");
+        lh.stayTimer = Obj("StayTimer", ui);
+        var stay = Txt(lh.stayTimer, "StayText");
+        stay.gameObject.SetActive(false);
+        lh.DestinationPoint = Obj("Marker").transform;
+        var gh = Obj("GameHandler").AddComponent<GameHandler>();
+        Btn(ui, "pause", gh.PauseBtn);
+        gh.PauseMenuPanel = Panel(ui, "PauseMenu", ("resume", gh.OnResumeBtn), ("retry", gh.OnRetry), ("home", gh.OnHome), ("quit", gh.OnQuit));
+        lh.levelfailedPanel = Panel(ui, "LevelFailed", ("retry", gh.OnRetry), ("home", gh.OnHome));
+        lh.LevelComplete = Panel(ui, "LevelComplete", ("next", gh.NextLevel), ("retry", gh.OnRetry), ("home", gh.OnHome));
+        gh.LoadingPenel = Obj("Loading", ui, active: false);
+        gh.steering = Btn(ui, "Wheel", gh.Onsteeting).gameObject;
+        gh.tlte = Btn(ui, "Tilt", gh.Ontlte).gameObject;
+        gh.acceration = Btn(ui, "SideButtons", gh.Onacceration).gameObject;
+        gh.tlte.SetActive(false);
+        gh.acceration.SetActive(false);
+        gh.instruction = Obj("Instruction", ui, active: false);
+        Sound(gh.instruction, Clip("instruction", 3.3f));
+        var hits = new[] { Obj("Hit1", ui).AddComponent<Image>(), Obj("Hit2", ui).AddComponent<Image>() };
+        var crashCamera = Obj("CrashCamera", active: false);
+        var traffic = Obj("TrafficManager").transform;
+        lh.LevelArray = new GameObject[17];
+        for (int i = 0; i < 17; i++)
+            At(Obj("Destination", lh.LevelArray[i] = Obj("level" + (i + 1), active: false), "DestinationTag"), 50 * i, 0, 40);
+        Solid("Finish", "LevelCompletedTag");
+        Solid("Wall", "ColliderTag");
+        Solid("Person", "PersonHit");
+        lh.Cars = new GameObject[6];
+        lh.CarMaterialcolor = new Material[6];
+        for (int i = 0; i < 6; i++)
+        {
+            var car = lh.Cars[i] = Solid("Car" + (i + 1), "Player");
+            car.SetActive(false);
+            car.AddComponent<Rigidbody>();
+            car.AddComponent<Renderer>().material = lh.CarMaterialcolor[i] = new Material { name = "car" + (i + 1) };
+            Sound(car, enabled: false);
+            var c = car.AddComponent<CarCollider>();
+            c.ITManager = traffic;
+            c.Arrow = Obj("Arrow", car).transform;
+            c.soundclips = new[] { Clip("parked", 2), Clip("hit"), Clip("crash", 2), Clip("personHit", 2) };
+            c.timertext = lh.timerText.gameObject;
+            c.staytime = lh.stayTimer;
+            c.StayText = stay;
+            c.LevelCompleted = lh.LevelComplete;
+            c.LevelFailed = lh.levelfailedPanel;
+            c.CrashCamera = crashCamera;
+            c.HitImages = hits;
+        }
     }
 }
