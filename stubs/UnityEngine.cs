@@ -77,7 +77,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
         // Called when the object becomes active in the hierarchy, and when the component is enabled.
         internal virtual void Activated() { }
     }
@@ -185,9 +184,9 @@ namespace UnityEngine
 
         public static void Load(int index)
         {
-            if (index < 0 || index >= scenes.Count || scenes[index].build == null)
+            if (index < 0 || index >= scenes.Count)
             {
-                Log($"scene {index} is not in this build yet");
+                Log($"no such scene in this build; its scenes: " + string.Join(", ", scenes.Select((s, i) => $"{i} {s.name}")));
                 return;
             }
             foreach (var g in objects) g.destroyed = true;
@@ -231,7 +230,8 @@ namespace UnityEngine
 
         internal static void Step(Routine r)
         {
-            if (!r.co.MoveNext()) return;
+            try { if (!r.co.MoveNext()) return; }
+            catch (Exception e) { Log($"{r.owner.GetType().Name} coroutine: {e.GetType().Name}: {e.Message}"); return; }
             if (r.co.Current is WaitForSeconds w) r.due = time + w.seconds;
             else { r.due = time; r.frame = frame; }
             routines.Add(r);
@@ -408,8 +408,8 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyConstraints constraints;
         public Vector3 velocity;
-        public float mass = 1;
-        public void AddForce(Vector3 force) => velocity += force * (Time.fixedDeltaTime / mass);
+        // A force over one physics step, on a body of mass 1.
+        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class Collider : Behaviour { }
