@@ -221,7 +221,7 @@ namespace UnityEngine
         }
 
         // A message to every enabled script of an active object.
-        public static void Send(GameObject g, string message, object arg)
+        internal static void Send(GameObject g, string message, object arg)
         {
             if (!g.activeInHierarchy) return;
             foreach (var b in g.GetComponents<MonoBehaviour>())
