@@ -95,6 +95,9 @@ public class LevelTests
         Play.Do("click cancelObjective", "click pause", "click menu");
         Assert.Equal(0, Engine.scene);
         Start();
+        Play.Obj("RateUs").SetActive(true);
+        Play.Do("click no");
+        Assert.False(Play.Shown("RateUs"));
         Play.Obj("LevelComplete").SetActive(true);
         Play.Do("click next", "wait 0.5");
         Assert.Equal(1, Engine.scene);
@@ -139,7 +142,9 @@ public class LevelTests
         Assert.True(Play.Shown("Popup"));
         Assert.Equal("0", Play.Get<UnityEngine.UI.Text>("Wrecked").text);
         Assert.Equal("1", Play.Get<UnityEngine.UI.Text>("Remaining").text);
-        Play.Do("click cancel", $"collide {Car} taxi0 20", "wait 1.2", $"enter {Car} checkpoint3", "wait 0.1");
+        Play.Do("click cancel");
+        Assert.False(Play.Shown("Popup"));
+        Play.Do($"collide {Car} taxi0 20", "wait 1.2", $"enter {Car} checkpoint3", "wait 0.1");
         Assert.False(Play.Shown("LevelCleared"));
         Play.Do($"exit {Car} checkpoint3", "wait 0.1", $"enter {Car} checkpoint3", "wait 0.1");
         Assert.True(Play.Shown("LevelCleared"));

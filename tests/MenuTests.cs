@@ -91,6 +91,7 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("IsRateUs"));
         Assert.False(Play.Shown("RatePrompt"));
         Assert.Contains("developer?id=", Play.Do("click More"));
+        Assert.Contains("open https://play.google.com/store/apps/details", Play.Do("click Rate"));
         Play.Do("click quit");
         Assert.True(Play.Shown("QuitPrompt"));
         Assert.False(Play.Shown("RatePrompt"));
