@@ -25,6 +25,14 @@ public static class Scenes
         return g;
     }
 
+    // A panel that starts hidden, with its buttons.
+    static GameObject Panel(GameObject parent, string name, params (string name, Action click)[] buttons)
+    {
+        var panel = Obj(name, parent, active: false);
+        foreach (var (button, click) in buttons) Btn(panel, button, click);
+        return panel;
+    }
+
     static Button Btn(GameObject parent, string name, Action click)
     {
         var b = Obj(name, parent).AddComponent<Button>();
@@ -67,10 +75,9 @@ public static class Scenes
         var c = canvas.AddComponent<Controller>();
         Sound(canvas);
         c.clickButton = Clip("click", 0.2f);
-        GameObject Panel(string name) => Obj(name, canvas, active: false);
-        c.menus = new[] { Obj("MainPanel", canvas), Panel("ModePanel"), Panel("LevelSelect"), Panel("LoadingPanel"), Panel("RatePrompt") };
+        c.menus = new[] { Obj("MainPanel", canvas), Panel(canvas, "ModePanel"), Panel(canvas, "LevelSelect"), Panel(canvas, "LoadingPanel"), Panel(canvas, "RatePrompt") };
         c.AskToRate = c.menus[4];
-        c.askToQuit = Panel("QuitPrompt");
+        c.askToQuit = Panel(canvas, "QuitPrompt");
         Button Press(int panel, string name, string arg = null) => Btn(panel < 5 ? c.menus[panel] : c.askToQuit, name, () => c.onButtonPress(arg ?? name));
         foreach (var name in new[] { "Play", "quit", "Rate", "More" }) Press(0, name);
         Press(0, "RemoveAds", "Remove Ads");
@@ -122,22 +129,21 @@ public static class Scenes
         var lc = ui.AddComponent<LEvelController>();
         Sound(ui);
         lc.clickButton = Clip("click", 0.2f);
-        GameObject Panel(string name, bool active = false) => Obj(name, ui, active: active);
         void Buttons(GameObject panel, params string[] names) { foreach (var n in names) Btn(panel, n, () => lc.ButtonClick(n)); }
         var gc = Obj("GameController").AddComponent<GameController>();
         gc.lvlCompleteText = Txt(ui, "LevelCleared", "Level cleared!").gameObject;
         gc.lvlCompleteText.SetActive(false);
-        Buttons(gc.lvlComplete = Panel("LevelComplete"), "next", "reply", "menu");
-        Buttons(gc.rateUsDailog = lc.rateUsDailog = Panel("RateUs"), "yes", "no");
-        gc.clearSound = Panel("ClearSound");
+        Buttons(gc.lvlComplete = Panel(ui, "LevelComplete"), "next", "reply", "menu");
+        Buttons(gc.rateUsDailog = lc.rateUsDailog = Panel(ui, "RateUs"), "yes", "no");
+        gc.clearSound = Panel(ui, "ClearSound");
         Sound(gc.clearSound, Clip("levelClear", 2));
-        Buttons(lc.pauseMenu = Panel("PauseMenu"), "resume", "reply", "menu");
-        lc.loadingObj = Panel("Loading");
-        Buttons(lc.popUp = Panel("Popup"), "cancel");
+        Buttons(lc.pauseMenu = Panel(ui, "PauseMenu"), "resume", "reply", "menu");
+        lc.loadingObj = Panel(ui, "Loading");
+        Buttons(lc.popUp = Panel(ui, "Popup"), "cancel");
         var wrecked = Txt(lc.popUp, "Wrecked");
         var remaining = Txt(lc.popUp, "Remaining");
-        Buttons(lc.objective = Panel("Objective"), "cancelObjective");
-        gc.UIControlls = new[] { Panel("CarControls", true), lc.robotCanvas = Panel("RobotControls") };
+        Buttons(lc.objective = Panel(ui, "Objective"), "cancelObjective");
+        gc.UIControlls = new[] { Obj("CarControls", ui), lc.robotCanvas = Panel(ui, "RobotControls") };
         Buttons(gc.UIControlls[0], "pause", "controls", "tilt", "LftRightBtns");
         Buttons(lc.robotCanvas, "pause");
         foreach (var controls in gc.UIControlls) Btn(controls, "switch", () => gc.ButtonClicked("switch"));
@@ -258,13 +264,6 @@ public static class Scenes
             menu.images[i] = Obj("Lock" + level, button);
             menu.images[i].AddComponent<Image>();
         }
-    }
-
-    static GameObject Panel(GameObject parent, string name, params (string name, Action click)[] buttons)
-    {
-        var panel = Obj(name, parent, active: false);
-        foreach (var (button, click) in buttons) Btn(panel, button, click);
-        return panel;
     }
 
     // Scene 4: a timed level of the parking game.
