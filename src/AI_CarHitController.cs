@@ -8,6 +8,7 @@ public class AI_CarHitController: MonoBehaviour
 	public Texture taxiTexture;
 
 	Vector3 collisionForce;
+	bool isWrecked;
 
 	// Use this for initialization
 	void Start()
@@ -23,11 +24,14 @@ public class AI_CarHitController: MonoBehaviour
 
 	void OnCollisionEnter(Collision col)
 	{
+		if (isWrecked)
+			return;
 		if (col.gameObject.tag == "Player") {
 			collisionForce = col.impulse / Time.fixedDeltaTime;
 			// The player must hit at a closing speed above 19 to wreck this car, while the robot
 			// only needs above 13.
 			if (col.relativeVelocity.magnitude > 19.0f) {
+				isWrecked = true;
 				gameObject.transform.GetChild (1).gameObject.SetActive (true);
 				// Child 1 shows for 1.1 seconds. Then the texture swaps and the wreck is counted,
 				// and at 3 seconds the car is moved to the destroyPos object.
@@ -38,6 +42,7 @@ public class AI_CarHitController: MonoBehaviour
 		if (col.gameObject.tag == "Robot") {
 			collisionForce = col.impulse / Time.fixedDeltaTime;
 			if (col.relativeVelocity.magnitude > 13.0f) {
+				isWrecked = true;
 				gameObject.transform.GetChild (1).gameObject.SetActive (true);
 				Invoke ("changeTexture",1.1f);
 				Invoke ("removingDemageCar", 3.0f);

@@ -150,15 +150,18 @@ public class CarCollider : MonoBehaviour
    
 
     /// <summary>
-    /// Playback depends on enabling the source, which is disabled again after the clip's length in
-    /// scaled time. At timeScale 0.0001, a 2-second clip waits 20000 real seconds.
+    /// Plays the clip on the enabled source, which is disabled again after the clip's length in
+    /// scaled time unless another clip has taken it over. At timeScale 0.0001, a 2-second clip waits
+    /// 20000 real seconds.
     /// </summary>
     IEnumerator SoundMaster(AudioClip sound)
     {
         soundMaster.clip = sound;
         
         soundMaster.enabled = true;
+        soundMaster.Play();
         yield return new WaitForSeconds(soundMaster.clip.length);
-        soundMaster.enabled = false;
+        if (soundMaster.clip == sound)
+            soundMaster.enabled = false;
     }
 }

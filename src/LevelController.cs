@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
@@ -39,6 +40,7 @@ public class LEvelController : MonoBehaviour
         // Every level starts with the steering wheel, whatever mode was chosen before.
         RCC_Settings.Instance.useAccelerometerForSteering = false;
         RCC_Settings.Instance.useSteeringWheelForSteering = true;
+        controlCount = 0;
         ispaused = false;
         aud = GetComponent<AudioSource>();
     }
@@ -66,6 +68,12 @@ public class LEvelController : MonoBehaviour
     {
         Admob.Instance().showBannerRelative(AdSize.LetfBanner, AdPosition.MIDDLE_LEFT, 0, "defaultBanner");
 
+    }
+    // Waits in real time, as the pause menu stops scaled time.
+    IEnumerator showLetfBannerRealtime()
+    {
+        yield return new WaitForSecondsRealtime(0.12f);
+        showLetfBanner();
     }
     void showSmartBanner()
     {
@@ -110,9 +118,6 @@ public class LEvelController : MonoBehaviour
         }
         if (s == "yes")
         {
-            // Click was already played at the start of this method, so "yes" plays the sound
-            // twice.
-            Click();
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.robotgame");
             // Once IsRateUs is 1, GameController stops counting clears and the prompt never shows
             // again.
@@ -123,7 +128,6 @@ public class LEvelController : MonoBehaviour
         if (s == "no")
         {
             rateUsDailog.SetActive(false);
-            Click();
         }
 
         //contol logic
@@ -193,7 +197,7 @@ public class LEvelController : MonoBehaviour
             // scene load.
             if (!ispaused)
             {
-                Invoke("showLetfBanner", 0.12f);
+                StartCoroutine(showLetfBannerRealtime());
                 if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
@@ -215,8 +219,6 @@ public class LEvelController : MonoBehaviour
                 }
                 ispaused = true;
             }
-            // Time is slowed after the ad calls so that Invoke("showLetfBanner") can still fire;
-            // at this scale 0.12 seconds is a very long real wait.
             Time.timeScale = 0.000001f;
         }
     }

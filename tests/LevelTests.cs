@@ -59,6 +59,7 @@ public class LevelTests
         Assert.Equal(RigidbodyConstraints.FreezeAll, Play.Get<Rigidbody>("CarCamera").constraints);
         Assert.False(Play.Get<RCC_Camera>("CarCamera").enabled);
         Assert.Equal(0.000001f, Time.timeScale);
+        Assert.Contains("Admob banner LetfBanner", Play.Do("wait 0.2"));
         Play.Do("click resume");
         Assert.False(Play.Shown("PauseMenu"));
         Assert.True(Play.Shown("RobotControls"));
@@ -168,7 +169,7 @@ public class LevelTests
         Start();
         Play.Do($"collide {Car} taxi0 19", "wait 1.2");
         Assert.False(Play.Shown("Fire"));
-        Play.Do($"collide {Car} taxi0 20");
+        Play.Do($"collide {Car} taxi0 20", $"collide {Car} taxi0 20");
         Assert.True(Play.Shown("Fire"));
         Play.Do("wait 1.1");
         Assert.False(Play.Shown("Fire"));
