@@ -38,7 +38,7 @@ public static class Program
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         var before = Screen();
-        int scene = Engine.scene;
+        int loads = Engine.loads;
         try
         {
             switch (w[0])
@@ -67,9 +67,9 @@ public static class Program
             Console.WriteLine(Help);
             return;
         }
-        if (Engine.scene != scene)
+        if (Engine.loads != loads)
         {
-            // A new scene is seen after its first frame.
+            // A newly loaded scene, or the same one loaded again, is seen after its first frame.
             Engine.Frame();
             Engine.Flush();
             Show();

@@ -158,7 +158,7 @@ namespace UnityEngine
         // The build's scenes by index: a name and the code that builds its objects.
         public static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static int scene = -1, frame;
+        public static int scene = -1, frame, loads;
         public static bool quit;
         public static double time, realTime;
         internal static bool loading;
@@ -195,6 +195,7 @@ namespace UnityEngine
             contacts.Clear();
             doomed.Clear();
             scene = index;
+            loads++;
             loading = true;
             scenes[index].build();
             loading = false;

@@ -89,11 +89,11 @@ public class LevelTests
     [Fact]
     public void ReplyMenuAndNextLoadTheirScenes()
     {
-        Start();
+        Start(free: true);
         Play.Do("click pause", "click reply");
         Assert.Equal(2, Engine.scene);
         Assert.Equal(1, Time.timeScale);
-        Play.Do("click cancelObjective", "click pause", "click menu");
+        Play.Do("click pause", "click menu");
         Assert.Equal(0, Engine.scene);
         Start();
         Play.Obj("RateUs").SetActive(true);
