@@ -153,7 +153,7 @@ namespace UnityEngine
     /// <summary>Runs the frames: what the host does around the scripts.</summary>
     public static class Engine
     {
-        internal class Routine { public MonoBehaviour owner; public string method; public IEnumerator co; public double due; public bool real; public int frame = -1; }
+        internal class Routine { public MonoBehaviour owner; public string method; public IEnumerator co; public double due; public int frame = -1; }
 
         // The build's scenes by index: a name and the code that builds its objects.
         public static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
@@ -233,7 +233,6 @@ namespace UnityEngine
         {
             try { if (!r.co.MoveNext()) return; }
             catch (Exception e) { Log($"{r.owner.GetType().Name} coroutine: {e.GetType().Name}: {e.Message}"); return; }
-            r.real = r.co.Current is WaitForSecondsRealtime;
             if (r.co.Current is WaitForSeconds w) r.due = time + w.seconds;
             else if (r.co.Current is WaitForSecondsRealtime real) r.due = realTime + real.seconds;
             else { r.due = time; r.frame = frame; }
@@ -258,7 +257,7 @@ namespace UnityEngine
             foreach (var b in Live()) if (b.started) Send(b, "Update");
             foreach (var r in routines.ToArray())
             {
-                if (!r.owner || r.due > (r.real ? realTime : time) + 1e-5 || r.frame == frame || !routines.Remove(r)) continue;
+                if (!r.owner || r.due > (r.co?.Current is WaitForSecondsRealtime ? realTime : time) + 1e-5 || r.frame == frame || !routines.Remove(r)) continue;
                 if (r.method != null) Send(r.owner, r.method);
                 else Step(r);
             }
