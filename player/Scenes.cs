@@ -126,7 +126,7 @@ public static class Scenes
     {
         var spawner = Obj("Spawner").AddComponent<Spawner>();
         var ui = Obj("LevelUI");
-        var lc = ui.AddComponent<LEvelController>();
+        var lc = ui.AddComponent<LevelController>();
         Sound(ui);
         lc.clickButton = Clip("click", 0.2f);
         void Buttons(GameObject panel, params string[] names) { foreach (var n in names) Btn(panel, n, () => lc.ButtonClick(n)); }

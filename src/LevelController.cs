@@ -8,7 +8,7 @@ using admob;
 /// <summary>
 /// Handles objectives, pause, retry, rate-us and ad calls for a level scene.
 /// </summary>
-public class LEvelController : MonoBehaviour
+public class LevelController : MonoBehaviour
 {
     public GameObject pauseMenu;
     public GameObject loadingObj, Cam_Object, popUp,objective,rateUsDailog,robotCanvas;

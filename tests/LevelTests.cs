@@ -11,7 +11,7 @@ public class LevelTests
     {
         AppController.GoToLevel = level;
         AppController.IsFreeMode = free;
-        LEvelController.controlCount = 0;
+        LevelController.controlCount = 0;
         Play.Start("Level", prefs);
         if (!free) Play.Do("click cancelObjective");
     }
