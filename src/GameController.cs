@@ -129,30 +129,28 @@ public class GameController : MonoBehaviour
     //method for advertisments////////
     void showAd()
     {
+		Admob.Instance().showBannerRelative(AdSize.LetfBanner,AdPosition.MIDDLE_LEFT,0, "defaultBanner");
+        // Interstitial networks are tried in order and only the first ready one shows;
+        // StartApp is the fallback when none report ready.
+        if (Advertisement.IsReady())
         {
-			Admob.Instance().showBannerRelative(AdSize.LetfBanner,AdPosition.MIDDLE_LEFT,0, "defaultBanner");
-            // Interstitial networks are tried in order and only the first ready one shows;
-            // StartApp is the fallback when none report ready.
-            if (Advertisement.IsReady())
-            {
-                Advertisement.Show();
-            }
-            else if (Admob.Instance().isInterstitialReady())
-            {
-                Admob.Instance().showInterstitial();
-                Admob.Instance().loadInterstitial();
-            }
-            else if (Heyzap.HZInterstitialAd.IsAvailable())
-            {
-                Heyzap.HZInterstitialAd.fetch();
-                Heyzap.HZInterstitialAd.show();
-            }
-            else
-            {
-                StartApp.StartAppWrapper.loadAd();
-                StartApp.StartAppWrapper.showAd();
+            Advertisement.Show();
+        }
+        else if (Admob.Instance().isInterstitialReady())
+        {
+            Admob.Instance().showInterstitial();
+            Admob.Instance().loadInterstitial();
+        }
+        else if (Heyzap.HZInterstitialAd.IsAvailable())
+        {
+            Heyzap.HZInterstitialAd.fetch();
+            Heyzap.HZInterstitialAd.show();
+        }
+        else
+        {
+            StartApp.StartAppWrapper.loadAd();
+            StartApp.StartAppWrapper.showAd();
 
-            }
         }
     }
 }

@@ -16,11 +16,6 @@ public class TS_Spawner_Follow : MonoBehaviour
     public float distance = 10.0f;
     public float height = 5.0f;
 
-   
-    public TS_Spawner_Follow()
-    {
-    }
-
     private void Start()
     {
 

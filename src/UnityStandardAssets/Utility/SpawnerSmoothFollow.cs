@@ -21,10 +21,6 @@ namespace UnityStandardAssets.Utility
         private float height = 5.0f;
 
 
-        public SpawnerSmoothFollow()
-        {
-        }
-
         private void Start()
         {
 
