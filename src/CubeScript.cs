@@ -47,8 +47,7 @@ public class CubeScript : MonoBehaviour {
 						popUp.SetActive (true);
 						destroyedCar.text = "" + AppController.destroyCarCount;
 						if (AppController.destroyCarCount <= CarToDestroy [AppController.GoToLevel]) {
-							int temp = CarToDestroy [AppController.GoToLevel] - AppController.destroyCarCount;
-							remainingCar.text = "" + temp;
+							remainingCar.text = "" + (CarToDestroy [AppController.GoToLevel] - AppController.destroyCarCount);
 						}
 				}
 				isEntered = true;

@@ -8,7 +8,7 @@ public class Spawner : MonoBehaviour
     public GameObject instantiatePoz;
     public GameObject[] freeModePoz;
     bool isEntered;
-    int temp;
+    int carIndex;
 
 
 	/// <summary>
@@ -27,8 +27,8 @@ public class Spawner : MonoBehaviour
         }
         // The integer Random.Range excludes its upper bound, so only cars 0 to 3 are chosen even
         // if more are assigned.
-        temp = Random.Range(0, 4);
-        AppController.carCount = temp;
+        carIndex = Random.Range(0, 4);
+        AppController.carCount = carIndex;
         foreach (GameObject g in vehicle)
         {
             g.SetActive(false);
@@ -44,17 +44,17 @@ public class Spawner : MonoBehaviour
             // The start marker exists only in the activated level, so this must run after Awake
             // has enabled it.
             instantiatePoz = GameObject.FindWithTag("startPosition");
-            vehicle[temp].SetActive(true);
+            vehicle[carIndex].SetActive(true);
             print("startPosition");
-            vehicle[temp].transform.position = instantiatePoz.transform.position;
-            vehicle[temp].transform.rotation = instantiatePoz.transform.rotation;
+            vehicle[carIndex].transform.position = instantiatePoz.transform.position;
+            vehicle[carIndex].transform.rotation = instantiatePoz.transform.rotation;
         }
         else
         {
             instantiatePoz = freeModePoz[Random.Range(0, freeModePoz.Length)];
-            vehicle[temp].SetActive(true);
-            vehicle[temp].transform.position = instantiatePoz.transform.position;
-            vehicle[temp].transform.rotation = instantiatePoz.transform.rotation;
+            vehicle[carIndex].SetActive(true);
+            vehicle[carIndex].transform.position = instantiatePoz.transform.position;
+            vehicle[carIndex].transform.rotation = instantiatePoz.transform.rotation;
         }
     }
 	
