@@ -41,7 +41,7 @@ public class CarCollider : MonoBehaviour
     void Update()
     {
         // Keeps the traffic manager centred on this car every frame.
-        ITManager.transform.position = transform.position + new Vector3(0, 0, 0);
+        ITManager.transform.position = transform.position;
         Arrow.transform.LookAt(findTarget); 
 
         soundMaster = GetComponent<AudioSource>();

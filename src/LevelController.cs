@@ -41,7 +41,6 @@ public class LevelController : MonoBehaviour
         RCC_Settings.Instance.useAccelerometerForSteering = false;
         RCC_Settings.Instance.useSteeringWheelForSteering = true;
         controlCount = 0;
-        ispaused = false;
         aud = GetComponent<AudioSource>();
     }
 
